@@ -1,0 +1,22 @@
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(
+        AttributeTargets.Class |
+        AttributeTargets.Delegate |
+        AttributeTargets.Interface |
+        AttributeTargets.Method |
+        AttributeTargets.Struct,
+        AllowMultiple = false,
+        Inherited = false)]
+    internal sealed partial class NullableContextAttribute : Attribute
+    {
+        /// <summary>
+        /// Sets the default nullability for members inside the annotated scope, so those members
+        /// need no attribute of their own.
+        /// </summary>
+        public NullableContextAttribute(byte x)
+        {
+            Flag = x;
+        }
+    }
+}
