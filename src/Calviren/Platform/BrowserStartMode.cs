@@ -1,0 +1,8 @@
+namespace Calviren.Platform
+{
+	public enum BrowserStartMode
+	{
+		Default,
+		Subscriptions
+	}
+}

@@ -1,0 +1,10 @@
+namespace Calviren.Platform
+{
+	public enum GamepadGlyphType
+	{
+		Xbox,
+		PlayStation,
+		PlayStation5,
+		Switch
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Calviren.Platform
+{
+	public interface ILocalizationManager
+	{
+		PlatformLanguage CurrentLanguage { get; }
+		event Action<PlatformLanguage> OnLanguageChanged;
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine.InputSystem;
+
+namespace Calviren.Platform.ModIO
+{
+	/// <summary>
+	/// The game's mod.io settings.
+	/// </summary>
+	public class ModIOSettings
+	{
+		public string ServerURL;
+		public long GameID;
+		public string GameKey;
+		public bool DisableUploads;
+		public uint RequestCacheLimitKB;
+		public BrowserInstantiationMode BrowserInstantiationMode;
+		public InputBindingSettings InputBindings = new();
+
+		/// <summary>
+		/// The control schemes that tell gamepad from keyboard and mouse, and the actions that reach
+		/// the browser in gamepad mode.
+		/// </summary>
+		public class InputBindingSettings
+		{
+			public string[] GamepadControlSchemeNames = { };
+			public string KeyboardMouseControlSchemeName;
+			public InputActionReference Scroll;
+			public InputActionReference Alternate;
+			public InputActionReference Options;
+			public InputActionReference TabRight;
+			public InputActionReference TabLeft;
+			public InputActionReference Menu;
+			public InputActionReference Cancel;
+			public InputActionReference Search;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Calviren.Platform
+{
+	public enum ModRating
+	{
+		Positive,
+		Negative
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine.InputSystem;
+
+namespace Calviren.Platform
+{
+	public static class PlatformUtility
+	{
+		/// <summary>
+		/// Reads the kind of pad from the device's name. Pads of no known kind show Xbox glyphs.
+		/// </summary>
+		public static GamepadGlyphType GamepadGlyphTypeFromGamepad(Gamepad gamepad)
+		{
+			var name = gamepad.name;
+			if (name.Contains("DualSense"))
+				return GamepadGlyphType.PlayStation5;
+			if (name.Contains("DualShock"))
+				return GamepadGlyphType.PlayStation;
+			if (name.Contains("Switch"))
+				return GamepadGlyphType.Switch;
+			return GamepadGlyphType.Xbox;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Calviren.Platform
+{
+	public enum SortOrder
+	{
+		Alphabetically,
+		Downloads,
+		LastUpdated,
+		Popularity,
+		RecentlyActive,
+		Subscribers
+	}
+}

@@ -1,0 +1,9 @@
+namespace Calviren.Platform
+{
+	public enum VirtualKeyboardType
+	{
+		Text,
+		NumbersAndPunctuation,
+		EmailAddress
+	}
+}

@@ -1,0 +1,50 @@
+// Stand-in for UniTask (Cysharp.Threading.Tasks), which no registry here serves: a small replacement over
+// System.Threading.Tasks. A frame is a short delay, so waits never end at once, as on Unity's player loop.
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+
+namespace Cysharp.Threading.Tasks
+{
+	[AsyncMethodBuilder(typeof(AsyncUniTaskMethodBuilder))]
+	public readonly struct UniTask
+	{
+		private const int FrameMilliseconds = 10;
+
+		private readonly Task _task;
+
+		internal UniTask(Task task)
+		{
+			_task = task;
+		}
+
+		public static UniTask CompletedTask => default;
+
+		public TaskAwaiter GetAwaiter() => (_task ?? Task.CompletedTask).GetAwaiter();
+
+		/// <summary>
+		/// Lets the task run on; a fault, not a cancellation, goes to Debug.LogException.
+		/// </summary>
+		public void Forget() => (_task ?? Task.CompletedTask).ContinueWith(
+			task => Debug.LogException(task.Exception.GetBaseException()), TaskContinuationOptions.OnlyOnFaulted);
+
+		public static async UniTask Yield(CancellationToken cancellationToken = default) =>
+			await Task.Delay(FrameMilliseconds, cancellationToken);
+
+		/// <summary>
+		/// Looks at <paramref name="predicate"/> again each frame, from the next one on, until it is false.
+		/// </summary>
+		public static async UniTask WaitWhile(Func<bool> predicate, CancellationToken cancellationToken = default)
+		{
+			do
+			{
+				await Yield(cancellationToken);
+			} while (predicate());
+		}
+
+		public static UniTask WaitForSeconds(float seconds, CancellationToken cancellationToken = default) =>
+			new(Task.Delay(TimeSpan.FromSeconds(seconds), cancellationToken));
+	}
+}

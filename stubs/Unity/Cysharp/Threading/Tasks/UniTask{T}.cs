@@ -1,0 +1,19 @@
+// Stand-in for UniTask<T> (Cysharp.Threading.Tasks): an awaitable result over System.Threading.Tasks.
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace Cysharp.Threading.Tasks
+{
+	[AsyncMethodBuilder(typeof(AsyncUniTaskMethodBuilder<>))]
+	public readonly struct UniTask<T>
+	{
+		private readonly Task<T> _task;
+
+		internal UniTask(Task<T> task)
+		{
+			_task = task;
+		}
+
+		public TaskAwaiter<T> GetAwaiter() => _task.GetAwaiter();
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the mod.io Unity plugin's BuildSettings.
+namespace ModIO
+{
+	public struct BuildSettings
+	{
+		public LogLevel logLevel;
+		public UserPortal userPortal;
+		public uint requestCacheLimitKB;
+	}
+}

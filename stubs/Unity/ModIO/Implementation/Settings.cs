@@ -1,0 +1,8 @@
+// Stand-in for the mod.io Unity plugin: the settings in force.
+namespace ModIO.Implementation
+{
+	public static class Settings
+	{
+		public static ServerSettings server;
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the mod.io Unity plugin: a result and, when it succeeded, its value.
+namespace ModIO
+{
+	public struct ResultAnd<T>
+	{
+		public Result result;
+		public T value;
+	}
+}

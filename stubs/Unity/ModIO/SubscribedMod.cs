@@ -1,0 +1,9 @@
+// Stand-in for the mod.io Unity plugin: a mod the user subscribed to.
+namespace ModIO
+{
+	public struct SubscribedMod
+	{
+		public ModProfile modProfile;
+		public SubscribedModStatus status;
+	}
+}

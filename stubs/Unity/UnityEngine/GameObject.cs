@@ -1,0 +1,13 @@
+// Stand-in for Unity's UnityEngine.GameObject, holding one component.
+namespace UnityEngine
+{
+	public class GameObject : Object
+	{
+		internal MonoBehaviour component;
+
+		internal GameObject(MonoBehaviour component)
+		{
+			this.component = component;
+		}
+	}
+}

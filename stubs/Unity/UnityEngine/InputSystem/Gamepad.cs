@@ -1,0 +1,12 @@
+// Stand-in for the Unity Input System's Gamepad; its name tells the kind of pad, as Unity's layouts do
+// (XInputControllerWindows, DualShock4GamepadHID, DualSenseGamepadHID, SwitchProControllerHID).
+namespace UnityEngine.InputSystem
+{
+	public class Gamepad : InputDevice
+	{
+		public Gamepad(string name)
+			: base(name)
+		{
+		}
+	}
+}

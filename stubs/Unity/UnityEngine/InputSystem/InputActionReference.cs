@@ -1,0 +1,10 @@
+// Stand-in for the Unity Input System's InputActionReference.
+namespace UnityEngine.InputSystem
+{
+	public class InputActionReference
+	{
+		public InputAction action { get; private set; }
+
+		public static InputActionReference Create(InputAction action) => new() { action = action };
+	}
+}

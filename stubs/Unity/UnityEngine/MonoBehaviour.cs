@@ -1,0 +1,13 @@
+// Stand-in for Unity's UnityEngine.MonoBehaviour.
+namespace UnityEngine
+{
+	public class MonoBehaviour : Object
+	{
+		public GameObject gameObject { get; internal set; }
+
+		public MonoBehaviour()
+		{
+			gameObject = new GameObject(this);
+		}
+	}
+}
