@@ -311,7 +311,6 @@ namespace Calviren.Platform.ModIO
 			if (eventType == UserEventType.RemovedFromSession && _platformManager.PrimaryUser.LocalID == id
 			    && IsSetup)
 			{
-				// ShutdownForCurrentUser never sets IsSetup back to false. Only Dispose resets it.
 				ShutdownForCurrentUser(new CancellationToken()).Forget();
 			}
 		}
@@ -425,6 +424,7 @@ namespace Calviren.Platform.ModIO
 			
 			CloseOverlay();
 			await ModIOUnityAsync.Shutdown();
+			IsSetup = false;
 		}
 
 		public async UniTask GetInstalledMods(List<IInstalledMod> results,
@@ -541,7 +541,7 @@ namespace Calviren.Platform.ModIO
 				if (startMode == BrowserStartMode.Subscriptions)
 				{
 					await UniTask.WaitForSeconds(0.5f, cancellationToken: cancellationToken);
-					_browserPrefab.OpenMenuProfile();
+					_browser.OpenMenuProfile();
 				}
 				// The open call does not return while the browser is shown. It completes only
 				// after CloseOverlay clears OverlayOpen, from the browser's own close callback or
@@ -612,11 +612,6 @@ namespace Calviren.Platform.ModIO
 			searchFilter.SetPageSize(maxResults);
 			searchFilter.SortBy(sortModsBy);
 			var modProfilesResult = await ModIOUnityAsync.GetMods(searchFilter);
-			
-			// A cancelled search returns an empty array instead of throwing, so the throw on the
-			// next line is not reached after this check.
-			if (cancellationToken.IsCancellationRequested)
-				return Array.Empty<IModReference>();
 			
 			cancellationToken.ThrowIfCancellationRequested();
 			if (!modProfilesResult.result.Succeeded())
