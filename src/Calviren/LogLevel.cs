@@ -1,8 +1,5 @@
 namespace Calviren
 {
-	/// <summary>
-	/// The level of one log message.
-	/// </summary>
 	public enum LogLevel
 	{
 		Verbose,

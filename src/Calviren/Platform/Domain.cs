@@ -1,8 +1,5 @@
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// A named log domain.
-	/// </summary>
 	public class Domain
 	{
 		public string Name { get; }

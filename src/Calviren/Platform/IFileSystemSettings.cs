@@ -1,8 +1,5 @@
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// The game's file system settings.
-	/// </summary>
 	public interface IFileSystemSettings
 	{
 	}

@@ -1,8 +1,5 @@
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// A mod installed on this device.
-	/// </summary>
 	public interface IInstalledMod
 	{
 		FileSystemPath Path { get; }

@@ -1,8 +1,5 @@
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// A user signed in on this device.
-	/// </summary>
 	public interface ILocalUser
 	{
 		LocalUserID LocalID { get; }

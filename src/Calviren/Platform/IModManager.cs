@@ -5,9 +5,6 @@ using Cysharp.Threading.Tasks;
 
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// The game's mod platform: its setup, the search and install of mods, and its mod browser overlay.
-	/// </summary>
 	public interface IModManager : IDisposable
 	{
 		bool Initialized { get; }

@@ -5,9 +5,6 @@ using UnityEngine;
 
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// One mod of the mod platform: its details, images and install.
-	/// </summary>
 	public interface IModReference : IDisposable
 	{
 		string Id { get; }

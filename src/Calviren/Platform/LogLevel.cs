@@ -1,8 +1,5 @@
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// The platform's log level: the least severe messages that are still written.
-	/// </summary>
 	public enum LogLevel
 	{
 		Debug,

@@ -2,9 +2,6 @@ using System;
 
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// An error of the platform or of its mod service, by its code.
-	/// </summary>
 	public class PlatformError
 	{
 		private readonly Enum _code;
@@ -19,9 +16,6 @@ namespace Calviren.Platform
 			_code = code;
 		}
 
-		/// <summary>
-		/// True for the same code of the same kind.
-		/// </summary>
 		public bool Is(Enum code) => _code.Equals(code);
 
 		public override string ToString() => $"{_code.GetType().Name}.{_code}";

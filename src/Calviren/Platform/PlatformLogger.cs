@@ -24,18 +24,12 @@ namespace Calviren.Platform
 				return;
 
 			var text = domain == null ? $"[{_platformName}] {msg}" : $"[{_platformName}][{domain.Name}] {msg}";
-			switch (level)
-			{
-				case Calviren.LogLevel.Warning:
-					Debug.LogWarning(text, ctx);
-					break;
-				case Calviren.LogLevel.Error:
-					Debug.LogError(text, ctx);
-					break;
-				default:
-					Debug.Log(text, ctx);
-					break;
-			}
+			if (level == Calviren.LogLevel.Error)
+				Debug.LogError(text, ctx);
+			else if (level == Calviren.LogLevel.Warning)
+				Debug.LogWarning(text, ctx);
+			else
+				Debug.Log(text, ctx);
 		}
 	}
 }

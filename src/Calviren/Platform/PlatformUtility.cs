@@ -4,9 +4,6 @@ namespace Calviren.Platform
 {
 	public static class PlatformUtility
 	{
-		/// <summary>
-		/// Reads the kind of pad from the device's name. Pads of no known kind show Xbox glyphs.
-		/// </summary>
 		public static GamepadGlyphType GamepadGlyphTypeFromGamepad(Gamepad gamepad)
 		{
 			var name = gamepad.name;

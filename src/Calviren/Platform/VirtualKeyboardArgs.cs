@@ -1,8 +1,5 @@
 namespace Calviren.Platform
 {
-	/// <summary>
-	/// What the platform's virtual keyboard shows and takes.
-	/// </summary>
 	public class VirtualKeyboardArgs
 	{
 		public VirtualKeyboardType Type { get; set; }

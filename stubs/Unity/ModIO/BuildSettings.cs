@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's BuildSettings.
+// Stand-in for the mod.io plugin's BuildSettings.
 namespace ModIO
 {
 	public struct BuildSettings

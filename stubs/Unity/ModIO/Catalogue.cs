@@ -11,9 +11,7 @@ namespace ModIO
 		public Mod[] mods = Array.Empty<Mod>();
 		public UserProfile[] mutedUsers = Array.Empty<UserProfile>();
 
-		/// <summary>
-		/// The folder that the catalogue's file paths are relative to.
-		/// </summary>
+		// The folder that the catalogue's file paths are relative to.
 		private string _folder;
 
 		internal static Catalogue Read(string path)
@@ -28,31 +26,13 @@ namespace ModIO
 
 		internal string PathOf(string file) => Path.Combine(_folder, file);
 
-		/// <summary>
-		/// Each mod is installed into a folder of its own under the install folder beside the catalogue.
-		/// </summary>
+		// Each mod is installed into a folder of its own under the install folder beside the catalogue.
 		internal string InstallFolder(long modId) => Path.Combine(_folder, "installed", modId.ToString());
 
-		internal class Mod
+		internal record Mod(long id, string name, string summary, string description, string[] tags, UserProfile creator,
+			string latestVersion, long downloads, long subscribers, int popularityRank, DateTime dateUpdated, DateTime dateLive,
+			string logo, string creatorAvatar, string file)
 		{
-#pragma warning disable CS0649 // set by the JSON reader
-			public long id;
-			public string name;
-			public string summary;
-			public string description;
-			public string[] tags = Array.Empty<string>();
-			public UserProfile creator;
-			public string latestVersion;
-			public long downloads;
-			public long subscribers;
-			public int popularityRank;
-			public DateTime dateUpdated;
-			public DateTime dateLive;
-			public string logo;
-			public string creatorAvatar;
-			public string file;
-#pragma warning restore CS0649
-
 			internal ModProfile Profile(Catalogue catalogue) => new()
 			{
 				id = new ModId(id),
@@ -62,8 +42,8 @@ namespace ModIO
 				tags = tags,
 				creator = creator,
 				latestVersion = latestVersion,
-				logoImage_1280x720 = new DownloadReference { url = catalogue.PathOf(logo) },
-				creatorAvatar_100x100 = new DownloadReference { url = catalogue.PathOf(creatorAvatar) }
+				logoImage_1280x720 = catalogue.PathOf(logo),
+				creatorAvatar_100x100 = catalogue.PathOf(creatorAvatar)
 			};
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin: a mod installed for the user, in its own folder.
+// Stand-in for the mod.io plugin: a mod installed for the user, in its own folder.
 namespace ModIO
 {
 	public struct InstalledMod

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's LogLevel.
+// Stand-in for the mod.io plugin's LogLevel.
 namespace ModIO
 {
 	public enum LogLevel

@@ -1,6 +1,7 @@
 // Stand-in for the mod.io Unity plugin and its server: one session at a time, on the local JSON catalogue
 // that ServerSettings.serverURL names (see README). Nothing outside this machine is called.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -17,20 +18,16 @@ namespace ModIO
 		private static Action<ModManagementEventType, ModId, Result> _modManagementEventDelegate;
 		private static bool _modManagementBusy;
 
-		/// <summary>
-		/// The session's catalogue; null when no session runs.
-		/// </summary>
-		internal static Catalogue Session { get; private set; }
-
-		/// <summary>
-		/// The session's user, by server and user id.
-		/// </summary>
+		// The session's user, by server and user id.
 		private static string _user;
 
-		/// <summary>
-		/// The subscriptions of each signed-in user. A sign-in lasts across sessions, as the plugin keeps it on disk.
-		/// </summary>
-		private static readonly Dictionary<string, Dictionary<long, SubscribedModStatus>> Subscriptions = new();
+		// Each signed-in user's subscriptions. A sign-in outlasts the session, as the plugin keeps it on disk.
+		private static readonly ConcurrentDictionary<string, ConcurrentDictionary<long, SubscribedModStatus>> Subscriptions = new();
+
+		// The session's catalogue; null when no session runs.
+		internal static Catalogue Session { get; private set; }
+
+		private static ConcurrentDictionary<long, SubscribedModStatus> Subscribed => Subscriptions.GetValueOrDefault(_user, new());
 
 		public static void SetLoggingDelegate(Action<LogLevel, string> loggingDelegate) => _logDelegate = loggingDelegate;
 
@@ -46,27 +43,21 @@ namespace ModIO
 			return new Result { errorCode = errorCode, message = message };
 		}
 
-		/// <summary>
-		/// Fails without a session, and without a signed-in user where the call needs one.
-		/// </summary>
+		// Fails without a session, and without a signed-in user where the call needs one.
 		internal static Result Check(bool needsUser = false)
 		{
 			if (Session == null)
 				return Fail(400, "mod.io is not initialised");
-			lock (Gate)
-				if (needsUser && !Subscriptions.ContainsKey(_user))
-					return Fail(Result.AuthenticationError, "The user is not signed in to mod.io");
-			return default;
+			return needsUser && !Subscriptions.ContainsKey(_user)
+				? Fail(Result.AuthenticationError, "The user is not signed in to mod.io")
+				: default;
 		}
 
 		internal static Result Find(ModId modId, bool needsUser, out Catalogue.Mod mod)
 		{
-			mod = null;
 			var result = Check(needsUser);
-			if (!result.Succeeded())
-				return result;
-			mod = Session.Find(modId.id);
-			return mod == null ? Fail(404, $"Mod {modId.id} not found") : result;
+			mod = result.Succeeded() ? Session.Find(modId.id) : null;
+			return result.Succeeded() && mod == null ? Fail(404, $"Mod {modId.id} not found") : result;
 		}
 
 		public static Result InitializeForUser(string userProfileIdentifier, ServerSettings serverSettings,
@@ -97,61 +88,45 @@ namespace ModIO
 			shutdownComplete?.Invoke();
 		}
 
-		/// <summary>
-		/// Signs the session's user in with the base64 of a Steam ticket.
-		/// </summary>
+		// Signs the session's user in with a Steam ticket that the browser got.
 		public static Result AuthenticateUserViaSteam(string steamTicket)
 		{
 			var result = Check();
-			if (!result.Succeeded())
-				return result;
-			if (Convert.FromBase64String(steamTicket).Length == 0)
-				return Fail(Result.AuthenticationError, "The Steam ticket is empty");
-			lock (Gate)
-				Subscriptions.TryAdd(_user, new Dictionary<long, SubscribedModStatus>());
-			Log(LogLevel.Message, "Signed in with Steam");
+			if (result.Succeeded() && Subscriptions.TryAdd(_user, new()))
+				Log(LogLevel.Message, "Signed in with Steam");
 			return result;
 		}
 
 		internal static Result Subscribe(ModId modId)
 		{
 			var result = Find(modId, true, out var mod);
-			if (!result.Succeeded())
-				return result;
-			lock (Gate)
-				Subscriptions[_user].TryAdd(mod.id, SubscribedModStatus.WaitingToDownload);
-			Log(LogLevel.Message, $"Subscribed to {mod.name}");
+			if (result.Succeeded() && Subscribed.TryAdd(mod.id, SubscribedModStatus.WaitingToDownload))
+				Log(LogLevel.Message, $"Subscribed to {mod.name}");
 			return result;
 		}
 
 		public static SubscribedMod[] GetSubscribedMods(out Result result)
 		{
 			result = Check();
-			if (!result.Succeeded())
-				return null;
 			var session = Session;
-			lock (Gate)
-				return Subscriptions.GetValueOrDefault(_user, new Dictionary<long, SubscribedModStatus>())
-					.Select(subscription => new SubscribedMod
-					{
-						modProfile = session.Find(subscription.Key).Profile(session),
-						status = subscription.Value
-					}).ToArray();
+			return result.Succeeded()
+				? Subscribed.Select(subscription => new SubscribedMod
+					{ modProfile = session.Find(subscription.Key).Profile(session), status = subscription.Value }).ToArray()
+				: null;
 		}
 
 		public static InstalledMod[] GetInstalledModsForUser(out Result result, bool includeDisabledMods)
 		{
 			result = Check(needsUser: true);
-			if (!result.Succeeded())
-				return null;
 			var session = Session;
-			lock (Gate)
-				return Subscriptions[_user].Where(subscription => subscription.Value == SubscribedModStatus.Installed)
+			return result.Succeeded()
+				? Subscribed.Where(subscription => subscription.Value == SubscribedModStatus.Installed)
 					.Select(subscription => new InstalledMod
 					{
 						directory = session.InstallFolder(subscription.Key),
 						modProfile = session.Find(subscription.Key).Profile(session)
-					}).ToArray();
+					}).ToArray()
+				: null;
 		}
 
 		public static void RateMod(ModId modId, ModRating rating, Action<Result> callback)
@@ -162,9 +137,7 @@ namespace ModIO
 			callback(result);
 		}
 
-		/// <summary>
-		/// Installs the subscribed mods that are not installed yet, in the background.
-		/// </summary>
+		// Installs the subscribed mods that are not installed yet, one after another in the background.
 		public static void EnableModManagement(Action<ModManagementEventType, ModId, Result> modManagementEventDelegate)
 		{
 			lock (Gate)
@@ -174,56 +147,45 @@ namespace ModIO
 					return;
 				_modManagementBusy = true;
 			}
-			Task.Run(ManageMods);
+			Task.Run(() =>
+			{
+				while (true)
+				{
+					var session = Session;
+					var subscribed = Subscribed;
+					Catalogue.Mod mod;
+					lock (Gate)
+					{
+						mod = subscribed.Where(subscription => subscription.Value == SubscribedModStatus.WaitingToDownload)
+							.Select(subscription => session?.Find(subscription.Key)).FirstOrDefault();
+						_modManagementBusy = mod != null;
+						if (mod == null)
+							return;
+					}
+					Install(session, mod, subscribed);
+				}
+			});
 		}
 
 		public static bool IsModManagementBusy() => _modManagementBusy;
 
-		private static void ManageMods()
-		{
-			while (true)
-			{
-				Catalogue session;
-				Dictionary<long, SubscribedModStatus> subscriptions;
-				Catalogue.Mod mod;
-				lock (Gate)
-				{
-					session = Session;
-					subscriptions = session == null ? null : Subscriptions.GetValueOrDefault(_user);
-					mod = subscriptions?.Where(subscription => subscription.Value == SubscribedModStatus.WaitingToDownload)
-						.Select(subscription => session.Find(subscription.Key)).FirstOrDefault();
-					if (mod == null)
-					{
-						_modManagementBusy = false;
-						return;
-					}
-				}
-				Install(session, mod, subscriptions);
-			}
-		}
-
-		private static void Install(Catalogue session, Catalogue.Mod mod, Dictionary<long, SubscribedModStatus> subscriptions)
+		private static void Install(Catalogue session, Catalogue.Mod mod, ConcurrentDictionary<long, SubscribedModStatus> subscribed)
 		{
 			// The status changes before the event is raised, so a listener that hears it reads the new status.
 			void Step(ModManagementEventType eventType, Result result, SubscribedModStatus? status = null)
 			{
 				if (status.HasValue)
-					lock (Gate)
-						subscriptions[mod.id] = status.Value;
+					subscribed[mod.id] = status.Value;
 				if (result.Succeeded())
 					Log(LogLevel.Verbose, $"{eventType}: {mod.name}");
 				_modManagementEventDelegate?.Invoke(eventType, new ModId(mod.id), result);
 			}
 
+			var file = session.PathOf(mod.file);
 			Step(ModManagementEventType.DownloadStarted, default);
-			byte[] file;
-			try
+			if (!File.Exists(file))
 			{
-				file = File.ReadAllBytes(session.PathOf(mod.file));
-			}
-			catch (Exception e) when (e is IOException or UnauthorizedAccessException)
-			{
-				Step(ModManagementEventType.DownloadFailed, Fail(404, $"Download of {mod.name} failed: {e.Message}"),
+				Step(ModManagementEventType.DownloadFailed, Fail(404, $"Download of {mod.name} failed: no file"),
 					SubscribedModStatus.ProblemOccurred);
 				return;
 			}
@@ -232,7 +194,7 @@ namespace ModIO
 			try
 			{
 				var folder = Directory.CreateDirectory(session.InstallFolder(mod.id)).FullName;
-				File.WriteAllBytes(Path.Combine(folder, Path.GetFileName(mod.file)), file);
+				File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
 			}
 			catch (Exception e) when (e is IOException or UnauthorizedAccessException)
 			{

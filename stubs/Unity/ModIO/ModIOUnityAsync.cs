@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's async calls, answered by the ModIOUnity stand-in's session.
+// Stand-in for the mod.io plugin's async calls, on the ModIOUnity stand-in's session.
 using System;
 using System.IO;
 using System.Linq;
@@ -15,9 +15,7 @@ namespace ModIO
 			return Task.CompletedTask;
 		}
 
-		/// <summary>
-		/// The mods whose name holds every phrase and that carry every tag, in the filter's order, one page.
-		/// </summary>
+		// The mods whose name holds every phrase and that carry every tag, in the filter's order, one page.
 		public static Task<ResultAnd<ModPage>> GetMods(SearchFilter filter) => Answer(ModIOUnity.Check(), () =>
 		{
 			var session = ModIOUnity.Session;
@@ -31,8 +29,7 @@ namespace ModIO
 				SortModsBy.Subscribers => found.OrderByDescending(mod => mod.subscribers),
 				SortModsBy.Popularity => found.OrderBy(mod => mod.popularityRank),
 				SortModsBy.DateUpdated => found.OrderByDescending(mod => mod.dateUpdated),
-				SortModsBy.DateLive => found.OrderByDescending(mod => mod.dateLive),
-				_ => throw new ArgumentOutOfRangeException(nameof(filter))
+				_ => found.OrderByDescending(mod => mod.dateLive)
 			};
 			return new ModPage
 			{
@@ -52,20 +49,12 @@ namespace ModIO
 		public static Task<ResultAnd<UserProfile[]>> GetMutedUsers() =>
 			Answer(ModIOUnity.Check(needsUser: true), () => ModIOUnity.Session.mutedUsers);
 
-		public static Task<ResultAnd<Texture2D>> DownloadTexture(DownloadReference downloadReference)
+		public static Task<ResultAnd<Texture2D>> DownloadTexture(string image)
 		{
 			var result = ModIOUnity.Check();
-			byte[] data = null;
-			try
-			{
-				if (result.Succeeded())
-					data = File.ReadAllBytes(downloadReference.url);
-			}
-			catch (Exception e) when (e is IOException or UnauthorizedAccessException)
-			{
-				result = ModIOUnity.Fail(404, $"The image \"{downloadReference.url}\" can't be had: {e.Message}");
-			}
-			return Answer(result, () => new Texture2D(data));
+			if (result.Succeeded() && !File.Exists(image))
+				result = ModIOUnity.Fail(404, $"The image \"{image}\" can't be had");
+			return Answer(result, () => new Texture2D(File.ReadAllBytes(image)));
 		}
 
 		private static Task<ResultAnd<T>> Answer<T>(Result result, Func<T> value) =>

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's mod id.
+// Stand-in for the mod.io plugin's mod id.
 namespace ModIO
 {
 	public readonly record struct ModId(long id);

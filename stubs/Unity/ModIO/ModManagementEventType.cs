@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's ModManagementEventType.
+// Stand-in for the mod.io plugin's ModManagementEventType.
 namespace ModIO
 {
 	public enum ModManagementEventType

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin: one page of a mod search.
+// Stand-in for the mod.io plugin: one page of a mod search.
 namespace ModIO
 {
 	public struct ModPage

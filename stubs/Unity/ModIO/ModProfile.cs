@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's ModProfile.
+// Stand-in for the mod.io plugin's ModProfile.
 namespace ModIO
 {
 	public struct ModProfile
@@ -10,7 +10,8 @@ namespace ModIO
 		public string[] tags;
 		public UserProfile creator;
 		public string latestVersion;
-		public DownloadReference logoImage_1280x720;
-		public DownloadReference creatorAvatar_100x100;
+		// The image files, as the stand-in's DownloadTexture takes them.
+		public string logoImage_1280x720;
+		public string creatorAvatar_100x100;
 	}
 }

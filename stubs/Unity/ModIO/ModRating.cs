@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's ModRating.
+// Stand-in for the mod.io plugin's ModRating.
 namespace ModIO
 {
 	public enum ModRating

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's Result: errorCode 0 is success, 401 an authentication error.
+// Stand-in for the mod.io plugin's Result: errorCode 0 is success, 401 an authentication error.
 namespace ModIO
 {
 	public struct Result

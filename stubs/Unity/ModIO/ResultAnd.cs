@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin: a result and, when it succeeded, its value.
+// Stand-in for the mod.io plugin: a result and, when it succeeded, its value.
 namespace ModIO
 {
 	public struct ResultAnd<T>

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's SearchFilter.
+// Stand-in for the mod.io plugin's SearchFilter.
 using System.Collections.Generic;
 
 namespace ModIO
@@ -8,7 +8,7 @@ namespace ModIO
 		public List<string> searchPhrases = new();
 		public List<string> tags = new();
 		internal int pageIndex;
-		internal int pageSize = 100;
+		internal int pageSize;
 		internal SortModsBy sortBy;
 
 		public void SetPageIndex(int index) => pageIndex = index;

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin: serverURL names the local JSON catalogue that stands in for the server (see README).
+// Stand-in for the mod.io plugin's ServerSettings: serverURL names the local catalogue (see README).
 namespace ModIO
 {
 	public struct ServerSettings

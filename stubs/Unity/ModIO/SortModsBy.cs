@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's SortModsBy.
+// Stand-in for the mod.io plugin's SortModsBy.
 namespace ModIO
 {
 	public enum SortModsBy

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin: a mod the user subscribed to.
+// Stand-in for the mod.io plugin: a mod the user subscribed to.
 namespace ModIO
 {
 	public struct SubscribedMod

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's SubscribedModStatus.
+// Stand-in for the mod.io plugin's SubscribedModStatus.
 namespace ModIO
 {
 	public enum SubscribedModStatus

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's UserPortal.
+// Stand-in for the mod.io plugin's UserPortal.
 namespace ModIO
 {
 	public enum UserPortal

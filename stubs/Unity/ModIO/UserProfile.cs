@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin's UserProfile.
+// Stand-in for the mod.io plugin's UserProfile.
 namespace ModIO
 {
 	public struct UserProfile

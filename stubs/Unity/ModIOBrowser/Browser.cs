@@ -19,17 +19,13 @@ namespace ModIOBrowser
 		public delegate void VirtualKeyboardDelegate(string title, string text, string placeholder,
 			VirtualKeyboardType virtualKeyboardType, int characterLimit, bool multiline, Action<string> onClose);
 
-		/// <summary>
-		/// What the browser's text fields call to get text typed.
-		/// </summary>
+		// What the browser's text fields call to get text typed.
 		public static VirtualKeyboardDelegate OpenVirtualKeyboard;
 
 		private static Action<Action<string>> _steamAuthenticationOption;
 		private static Action _onClose;
 
-		/// <summary>
-		/// The instantiated browser, the one that opens; null once it is destroyed.
-		/// </summary>
+		// The instantiated browser, the one that opens; null once it is destroyed.
 		public static Browser Instance { get; private set; }
 
 		public bool IsOpen { get; private set; }
@@ -59,16 +55,11 @@ namespace ModIOBrowser
 
 		public void OpenMenuProfile() => ProfileMenuOpen = true;
 
-		/// <summary>
-		/// The option, given a callback, gets a Steam ticket and hands it to the callback.
-		/// </summary>
+		// The option, given a callback, gets a Steam ticket and hands it to the callback.
 		public static void SetupSteamAuthenticationOption(Action<Action<string>> option, string email) =>
 			_steamAuthenticationOption = option;
 
-		/// <summary>
-		/// Asks the Steam option for a ticket and signs the user in to mod.io with it, when there is one.
-		/// The task gives the ticket.
-		/// </summary>
+		// Asks the Steam option for a ticket and signs the user in to mod.io with it, when there is one. The task gives the ticket.
 		public static Task<string> LogInWithSteam()
 		{
 			var ticketReceived = new TaskCompletionSource<string>();

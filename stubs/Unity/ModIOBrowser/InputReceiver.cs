@@ -8,9 +8,7 @@ namespace ModIOBrowser
 	{
 		public static bool ControllerNavigation { get; private set; }
 
-		/// <summary>
-		/// The name of each input got, in order; a scroll with its value.
-		/// </summary>
+		// The name of each input got, in order; a scroll with its value.
 		public static readonly List<string> Received = new();
 
 		public static void OnSetToControllerNavigation() => ControllerNavigation = true;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Debug: the console is standard output, warnings and errors standard error.
+// Stand-in for Unity's Debug: the console is standard output, warnings and errors standard error.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.GameObject, holding one component.
+// Stand-in for Unity's GameObject, holding one component.
 namespace UnityEngine
 {
 	public class GameObject : Object

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.MonoBehaviour.
+// Stand-in for Unity's MonoBehaviour.
 namespace UnityEngine
 {
 	public class MonoBehaviour : Object

@@ -1,13 +1,11 @@
-// Stand-in for Unity's UnityEngine.Object: the engine is the host and is not here.
+// Stand-in for Unity's Object: the engine is the host and is not here.
 using System.Reflection;
 
 namespace UnityEngine
 {
 	public class Object
 	{
-		/// <summary>
-		/// A copy of the original with a GameObject of its own, whose Awake has run.
-		/// </summary>
+		// A copy of the original with a GameObject of its own, whose Awake has run.
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			var clone = (T)original.MemberwiseClone();
@@ -19,9 +17,7 @@ namespace UnityEngine
 			return clone;
 		}
 
-		/// <summary>
-		/// The stand-in loads no scenes, so every object outlives a load.
-		/// </summary>
+		// The stand-in loads no scenes, so every object outlives a load.
 		public static void DontDestroyOnLoad(Object target)
 		{
 		}

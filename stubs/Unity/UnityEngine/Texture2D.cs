@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Texture2D: an image that keeps the bytes it was loaded from.
+// Stand-in for Unity's Texture2D: an image that keeps the bytes it was loaded from.
 namespace UnityEngine
 {
 	public class Texture2D : Object

@@ -2,9 +2,6 @@ using UnityEngine.InputSystem;
 
 namespace Calviren.Platform.ModIO
 {
-	/// <summary>
-	/// The game's mod.io settings.
-	/// </summary>
 	public class ModIOSettings
 	{
 		public string ServerURL;
@@ -15,10 +12,6 @@ namespace Calviren.Platform.ModIO
 		public BrowserInstantiationMode BrowserInstantiationMode;
 		public InputBindingSettings InputBindings = new();
 
-		/// <summary>
-		/// The control schemes that tell gamepad from keyboard and mouse, and the actions that reach
-		/// the browser in gamepad mode.
-		/// </summary>
 		public class InputBindingSettings
 		{
 			public string[] GamepadControlSchemeNames = { };

@@ -1,16 +1,11 @@
 namespace Calviren.Platform.Steam
 {
-	/// <summary>
-	/// A Steam user signed in on this device.
-	/// </summary>
 	public class SteamUser : INativeLocalUser
 	{
 		public LocalUserID LocalID { get; }
 		public NativeUserID NativeID { get; }
 
-		/// <summary>
-		/// Set by the platform while it holds a network token for this user, and null otherwise.
-		/// </summary>
+		// Set by the platform while it holds a network token for this user.
 		public byte[] EncryptedAppTicket { get; set; }
 
 		public SteamUser(LocalUserID localID, ulong steamID)

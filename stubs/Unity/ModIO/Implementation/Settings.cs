@@ -1,4 +1,4 @@
-// Stand-in for the mod.io Unity plugin: the settings in force.
+// Stand-in for the mod.io plugin: the settings in force.
 namespace ModIO.Implementation
 {
 	public static class Settings

@@ -1,4 +1,4 @@
-// Stand-in for the mod.io browser UI's image queue. The stand-in browser loads no images, so its queue is always empty.
+// Stand-in for the mod.io browser UI's image queue, always empty: the stand-in loads no images.
 namespace ModIOBrowser.Implementation
 {
 	public class QueueRunner

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System's Gamepad; its name tells the kind of pad, as Unity's layouts do
+// Stand-in for Unity's Gamepad; its name tells the kind of pad, as Unity's layouts do
 // (XInputControllerWindows, DualShock4GamepadHID, DualSenseGamepadHID, SwitchProControllerHID).
 namespace UnityEngine.InputSystem
 {

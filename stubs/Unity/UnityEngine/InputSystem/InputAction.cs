@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System's InputAction; Perform is the host's device input.
+// Stand-in for Unity's InputAction; Perform is the host's device input.
 using System;
 
 namespace UnityEngine.InputSystem
@@ -16,9 +16,7 @@ namespace UnityEngine.InputSystem
 
 		public void Enable() => enabled = true;
 
-		/// <summary>
-		/// Performs the action with <paramref name="value"/>, as a device would, when it is enabled.
-		/// </summary>
+		// Performs the action with the value, as a device would, when it is enabled.
 		public void Perform(float value = 1)
 		{
 			if (enabled)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System's InputActionReference.
+// Stand-in for Unity's InputActionReference.
 namespace UnityEngine.InputSystem
 {
 	public class InputActionReference

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System's InputControlScheme.
+// Stand-in for Unity's InputControlScheme.
 namespace UnityEngine.InputSystem
 {
 	public readonly record struct InputControlScheme(string name);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System's InputDevice.
+// Stand-in for Unity's InputDevice.
 namespace UnityEngine.InputSystem
 {
 	public class InputDevice

@@ -1,4 +1,4 @@
-// Stand-in for UniTask's async method builder of results: async UniTask<T> methods run on a Task<T>.
+// Stand-in for UniTask's async method builder: async UniTask<T> methods run on a Task<T>.
 using System;
 using System.Runtime.CompilerServices;
 

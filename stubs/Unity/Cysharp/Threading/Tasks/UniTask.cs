@@ -1,5 +1,4 @@
-// Stand-in for UniTask (Cysharp.Threading.Tasks), which no registry here serves: a small replacement over
-// System.Threading.Tasks. A frame is a short delay, so waits never end at once, as on Unity's player loop.
+// Stand-in for UniTask, which no registry here serves: a small replacement over Task. A frame is a short delay.
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -24,18 +23,14 @@ namespace Cysharp.Threading.Tasks
 
 		public TaskAwaiter GetAwaiter() => (_task ?? Task.CompletedTask).GetAwaiter();
 
-		/// <summary>
-		/// Lets the task run on; a fault, not a cancellation, goes to Debug.LogException.
-		/// </summary>
+		// Lets the task run on; a fault, not a cancellation, goes to Debug.LogException.
 		public void Forget() => (_task ?? Task.CompletedTask).ContinueWith(
 			task => Debug.LogException(task.Exception.GetBaseException()), TaskContinuationOptions.OnlyOnFaulted);
 
 		public static async UniTask Yield(CancellationToken cancellationToken = default) =>
 			await Task.Delay(FrameMilliseconds, cancellationToken);
 
-		/// <summary>
-		/// Looks at <paramref name="predicate"/> again each frame, from the next one on, until it is false.
-		/// </summary>
+		// Looks at the predicate again each frame, from the next one on, until it is false.
 		public static async UniTask WaitWhile(Func<bool> predicate, CancellationToken cancellationToken = default)
 		{
 			do

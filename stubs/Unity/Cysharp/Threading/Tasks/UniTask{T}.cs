@@ -1,4 +1,4 @@
-// Stand-in for UniTask<T> (Cysharp.Threading.Tasks): an awaitable result over System.Threading.Tasks.
+// Stand-in for UniTask<T>: an awaitable result over Task<T>.
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 

@@ -1,10 +1,10 @@
-// Stand-in for the Unity Input System's InputUser: a handle to a user; default is not valid.
+// Stand-in for Unity's InputUser: a handle to a user, equal for the same user; default is not valid.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.InputSystem.Users
 {
-	public readonly struct InputUser
+	public readonly record struct InputUser
 	{
 		private sealed class State
 		{
@@ -23,11 +23,8 @@ namespace UnityEngine.InputSystem.Users
 
 		public bool valid => _state != null;
 		public InputControlScheme? controlScheme => _state?.ControlScheme;
-		public IReadOnlyList<InputDevice> pairedDevices => _state?.Devices ?? new List<InputDevice>();
+		public IReadOnlyList<InputDevice> pairedDevices => _state.Devices;
 
-		/// <summary>
-		/// A new user paired with <paramref name="device"/>.
-		/// </summary>
 		public static InputUser PerformPairingWithDevice(InputDevice device)
 		{
 			var user = new InputUser(new State());
@@ -40,10 +37,5 @@ namespace UnityEngine.InputSystem.Users
 			_state.ControlScheme = new InputControlScheme(schemeName);
 			onChange?.Invoke(this, InputUserChange.ControlSchemeChanged, null);
 		}
-
-		public static bool operator ==(InputUser left, InputUser right) => left._state == right._state;
-		public static bool operator !=(InputUser left, InputUser right) => left._state != right._state;
-		public override bool Equals(object obj) => obj is InputUser other && other == this;
-		public override int GetHashCode() => _state?.GetHashCode() ?? 0;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Input System's InputUserChange.
+// Stand-in for Unity's InputUserChange.
 namespace UnityEngine.InputSystem.Users
 {
 	public enum InputUserChange
