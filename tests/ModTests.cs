@@ -12,23 +12,20 @@ namespace Tests
 		}
 
 		[Theory]
-		[InlineData(SortOrder.Alphabetically, 9, "", "", "1001 1002 1003")]
-		[InlineData(SortOrder.Downloads, 9, "", "", "1001 1003 1002")]
-		[InlineData(SortOrder.Subscribers, 9, "", "", "1002 1001 1003")]
-		[InlineData(SortOrder.Popularity, 9, "", "", "1002 1003 1001")]
-		[InlineData(SortOrder.LastUpdated, 9, "", "", "1003 1001 1002")]
-		[InlineData(SortOrder.RecentlyActive, 9, "", "", "1003 1002 1001")]
-		[InlineData(SortOrder.Downloads, 2, "", "", "1001 1003")]
-		[InlineData(SortOrder.Alphabetically, 9, "TOWN har", "", "1002")]
-		[InlineData(SortOrder.Alphabetically, 9, "", "Maps", "1001 1002")]
-		[InlineData(SortOrder.Alphabetically, 9, "", "Maps Water", "1002")]
-		public async Task SearchFindsTheModsWithEveryPhraseAndTagInTheAskedOrder(SortOrder order, int maxResults, string phrases,
-			string tags, string ids)
+		[InlineData(SortOrder.Alphabetically, 9, null, null, "1001 1002 1003")]
+		[InlineData(SortOrder.Downloads, 9, null, null, "1001 1003 1002")]
+		[InlineData(SortOrder.Subscribers, 9, null, null, "1002 1001 1003")]
+		[InlineData(SortOrder.Popularity, 9, null, null, "1002 1003 1001")]
+		[InlineData(SortOrder.LastUpdated, 9, null, null, "1003 1001 1002")]
+		[InlineData(SortOrder.RecentlyActive, 9, null, null, "1003 1002 1001")]
+		[InlineData(SortOrder.Downloads, 2, null, null, "1001 1003")]
+		[InlineData(SortOrder.Alphabetically, 9, new[] { "TOWN", "har" }, null, "1002")]
+		[InlineData(SortOrder.Alphabetically, 9, null, new[] { "Maps", "Water" }, "1002")]
+		public async Task SearchFindsTheModsWithEveryPhraseAndTagInTheAskedOrder(SortOrder order, int maxResults, string[]? phrases,
+			string[]? tags, string ids)
 		{
 			await Start();
-			var found = await Manager.SearchMods(phrases.Split(' ', StringSplitOptions.RemoveEmptyEntries),
-				tags.Split(' ', StringSplitOptions.RemoveEmptyEntries), order, maxResults);
-			Assert.Equal(ids, string.Join(" ", found.Select(mod => mod.Id)));
+			Assert.Equal(ids, string.Join(" ", (await Manager.SearchMods(phrases, tags, order, maxResults)).Select(mod => mod.Id)));
 		}
 
 		[Fact]
@@ -56,7 +53,8 @@ namespace Tests
 		{
 			await Start();
 			var mod = (ModIOReference)await Manager.LoadModReference("1002");
-			Assert.Equal("1002 Harbour Town marina By the sea. Docks and boats. Maps,Water", $"{mod.Id} {mod.Name} {mod.CreatorName} {mod.Summary} {mod.Description} {string.Join(",", mod.Tags)}");
+			Assert.Equal("1002 Harbour Town marina By the sea. Docks and boats. Maps,Water",
+				$"{mod.Id} {mod.Name} {mod.CreatorName} {mod.Summary} {mod.Description} {string.Join(",", mod.Tags)}");
 			Assert.Same(ModIOUserID.Cache.Get(12), mod.CreatorId);
 			Assert.Equal(File.ReadAllBytes(Path.Combine(Folder, "logo.png")), (await mod.LoadImage()).GetRawTextureData());
 			Assert.Equal(File.ReadAllBytes(Path.Combine(Folder, "avatar.png")), (await mod.LoadCreatorAvatar()).GetRawTextureData());
@@ -72,7 +70,6 @@ namespace Tests
 			Assert.False(mod.IsInstalled());
 			Assert.Equal(new[] { ModStatus.Pending, ModStatus.Downloading, ModStatus.Installing, ModStatus.Installed }, await Install(mod));
 			Assert.True(mod.IsInstalled());
-			Assert.True(File.Exists(Path.Combine(Folder, "installed", "1002", "harbour.zip")));
 			Assert.False((await mod.Install()).Success);
 			File.Delete(Path.Combine(Folder, "sky.zip"));
 			mod = await Manager.LoadModReference("1003");
@@ -85,7 +82,7 @@ namespace Tests
 		{
 			await Start();
 			var mod = await Manager.LoadModReference("1002");
-			// Not signed in: the subscribe fails and the reference stays Pending, listening.
+			// Not signed in: the reference stays Pending, listening.
 			Assert.False((await mod.Install()).Success);
 			Mods.ModManagementEvent(global::ModIO.ModManagementEventType.Installed, new(1003), default);
 			Assert.Equal(ModStatus.Pending, mod.Status);

@@ -59,7 +59,7 @@ namespace ModIOBrowser
 		public static void SetupSteamAuthenticationOption(Action<Action<string>> option, string email) =>
 			_steamAuthenticationOption = option;
 
-		// Asks the Steam option for a ticket and signs the user in to mod.io with it, when there is one. The task gives the ticket.
+		// Asks the Steam option for a ticket and signs in to mod.io with it, if there is one; the task gives the ticket.
 		public static Task<string> LogInWithSteam()
 		{
 			var ticketReceived = new TaskCompletionSource<string>();
