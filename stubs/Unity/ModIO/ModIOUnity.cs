@@ -18,8 +18,8 @@ namespace ModIO
 		private static Action<ModManagementEventType, ModId, Result> _modManagementEventDelegate;
 		private static bool _modManagementBusy;
 
-		// The session's user, by server and user id.
-		private static string _user;
+		// The session's user, by server and user id; none before the first session.
+		private static string _user = "";
 
 		// Each signed-in user's subscriptions. A sign-in outlasts the session, as the plugin keeps it on disk.
 		private static readonly ConcurrentDictionary<string, ConcurrentDictionary<long, SubscribedModStatus>> Subscriptions = new();
