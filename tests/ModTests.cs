@@ -80,10 +80,11 @@ namespace Tests
 		[Fact]
 		public async Task EventsOfOtherModsChangeNothing()
 		{
-			await Start();
+			await SignIn();
+			await Install(await Manager.LoadModReference("1002"));
 			var mod = await Manager.LoadModReference("1002");
-			// Not signed in: the reference stays Pending, listening.
-			Assert.False((await mod.Install()).Success);
+			// Already subscribed: no events come, so it stays Pending, listening.
+			Assert.True((await mod.Install()).Success);
 			Mods.ModManagementEvent(global::ModIO.ModManagementEventType.Installed, new(1003), default);
 			Assert.Equal(ModStatus.Pending, mod.Status);
 			Mods.ModManagementEvent(global::ModIO.ModManagementEventType.DownloadStarted, new(1002), default);

@@ -63,6 +63,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public async Task CancellingWhileTheLazyBrowserIsMadeDestroysItAgain()
+		{
+			Settings.BrowserInstantiationMode = BrowserInstantiationMode.Lazy;
+			var cancel = new CancellationTokenSource();
+			var open = await Open(cancellationToken: cancel.Token);
+			await Task.Run(() =>
+			{
+				SpinWait.SpinUntil(() => Browser.Instance != null);
+				cancel.Cancel();
+			});
+			await Assert.ThrowsAnyAsync<OperationCanceledException>(() => open);
+			Assert.True(await Until(() => Browser.Instance == null));
+		}
+
+		[Fact]
 		public async Task SubscriptionsOpensTheProfileMenuOfTheShownBrowser()
 		{
 			await Open(BrowserStartMode.Subscriptions);

@@ -45,7 +45,6 @@ namespace Game
 
 		public InputUser GetInputUser(LocalUserKey key) => PrimaryUser == null ? default : PrimaryInputUser;
 
-		// The ticket is made from the user's Steam id and the URL, and is cleared when the token is disposed.
 		public async UniTask<IDisposable> RequestNetworkToken(NativeLocalUserKey key,
 			RequestNetworkTokenParams parameters, CancellationToken cancellationToken)
 		{

@@ -26,7 +26,6 @@ namespace ModIO
 
 		internal string PathOf(string file) => Path.Combine(_folder, file);
 
-		// Each mod is installed into a folder of its own under the install folder beside the catalogue.
 		internal string InstallFolder(long modId) => Path.Combine(_folder, "installed", modId.ToString());
 
 		internal record Mod(long id, string name, string summary, string description, string[] tags, UserProfile creator,

@@ -55,7 +55,6 @@ namespace ModIOBrowser
 
 		public void OpenMenuProfile() => ProfileMenuOpen = true;
 
-		// The option, given a callback, gets a Steam ticket and hands it to the callback.
 		public static void SetupSteamAuthenticationOption(Action<Action<string>> option, string email) =>
 			_steamAuthenticationOption = option;
 

@@ -522,7 +522,16 @@ namespace Calviren.Platform.ModIO
 				UnityEngine.Object.DontDestroyOnLoad(_browser.gameObject);
 				// Yields one frame so the new browser instance can run its Unity start-up before
 				// Browser.Open is called on it.
-				await UniTask.Yield(cancellationToken);
+				try
+				{
+					await UniTask.Yield(cancellationToken);
+				}
+				catch (OperationCanceledException)
+				{
+					UnityEngine.Object.Destroy(_browser.gameObject);
+					_browser = null;
+					throw;
+				}
 			}
 			
 			OverlayOpen = true;

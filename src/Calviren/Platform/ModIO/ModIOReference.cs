@@ -100,9 +100,9 @@ namespace Calviren.Platform.ModIO
 
 		public async UniTask<(bool Success, string ErrorMessage)> Install()
 		{
-			// Status acts as the guard against a second subscribe; it only returns to NotInstalled
-			// never, so after any attempt, even a failed one, Install keeps refusing on this
-			// instance.
+			// Status acts as the guard against a second subscribe; it returns to NotInstalled
+			// only when the subscribe fails, so after any other attempt, even a failed install,
+			// Install keeps refusing on this instance.
 			if (Status != ModStatus.NotInstalled) return (false, "Already installing");
 
 			// The handler is attached before subscribing so that events raised during the
@@ -111,6 +111,11 @@ namespace Calviren.Platform.ModIO
 			ChangeStatus(ModStatus.Pending);
 
 			var result = await ModIOUnityAsync.SubscribeToMod(_modProfile.id);
+			if (!result.Succeeded())
+			{
+				Dispose();
+				ChangeStatus(ModStatus.NotInstalled);
+			}
 			ModIOUnity.EnableModManagement(ModIOBrowser.Mods.ModManagementEvent);
 			return (result.Succeeded(), result.message);
 		}

@@ -1,5 +1,4 @@
-// Stand-in for Unity's Gamepad; its name tells the kind of pad, as Unity's layouts do
-// (XInputControllerWindows, DualShock4GamepadHID, DualSenseGamepadHID, SwitchProControllerHID).
+// Stand-in for Unity's Gamepad; its name tells the kind of pad, as Unity's layouts do.
 namespace UnityEngine.InputSystem
 {
 	public class Gamepad : InputDevice

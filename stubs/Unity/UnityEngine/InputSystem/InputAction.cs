@@ -16,7 +16,6 @@ namespace UnityEngine.InputSystem
 
 		public void Enable() => enabled = true;
 
-		// Performs the action with the value, as a device would, when it is enabled.
 		public void Perform(float value = 1)
 		{
 			if (enabled)
