@@ -264,8 +264,7 @@ namespace Calviren.Platform.ModIO
 			}
 			else if (inputMode == InputMode.KeyboardMouse)
 			{
-				var glyphs = Glyphs.Instance;
-				glyphs.ChangeGlyphs(GlyphPlatforms.PC);
+				Glyphs.Instance.ChangeGlyphs(GlyphPlatforms.PC);
 				ModIOBrowser.InputReceiver.OnSetToMouseNavigation();
 			}
 		}
@@ -403,13 +402,13 @@ namespace Calviren.Platform.ModIO
 					authTicket = Convert.ToBase64String(ticketBytes);
 				}
 			}
-			catch (Exception t)
+			catch (Exception exception)
 			{
 				// A user cancelling the Steam prompt is expected and is not logged. Every failure
 				// still reaches the callback with a null ticket, so the browser is always
 				// answered.
-				if (!(t is PlatformErrorException p && p.Error.Is(PlatformErrorCode.UserCancelled)))
-					Debug.LogException(t);
+				if (!(exception is PlatformErrorException platformException && platformException.Error.Is(PlatformErrorCode.UserCancelled)))
+					Debug.LogException(exception);
 			}
 
 			callback(authTicket);
@@ -564,7 +563,7 @@ namespace Calviren.Platform.ModIO
 					await UniTask.WaitWhile(() => _browser != null, cancellationToken: cancellationToken);
 				}
 			}
-			catch (OperationCanceledException _)
+			catch (OperationCanceledException)
 			{
 				// On cancellation the overlay is closed first, so input handlers are unregistered
 				// and the browser is hidden before the exception propagates.
@@ -629,8 +628,7 @@ namespace Calviren.Platform.ModIO
 				return Array.Empty<IModReference>();
 			}
 
-			var searchResult = modProfilesResult.value.modProfiles.Select(x => (IModReference)new ModIOReference(x)).ToArray();
-			return searchResult;
+			return modProfilesResult.value.modProfiles.Select(x => (IModReference)new ModIOReference(x)).ToArray();
 		}
 
 		public async UniTask<IModReference> LoadModReference(string identifier, CancellationToken cancellationToken = default(CancellationToken))
