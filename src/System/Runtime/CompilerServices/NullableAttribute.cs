@@ -17,18 +17,18 @@ namespace System.Runtime.CompilerServices
         /// <summary>
         /// A single flag applies to the whole annotated type.
         /// </summary>
-        public NullableAttribute(byte x)
+        public NullableAttribute(byte flag)
         {
-            NullableFlags = new[] { x };
+            NullableFlags = new[] { flag };
         }
 
         /// <summary>
         /// The array form carries one flag per type component, for example a generic type and each
         /// of its arguments.
         /// </summary>
-        public NullableAttribute(byte[] x)
+        public NullableAttribute(byte[] flags)
         {
-            NullableFlags = x;
+            NullableFlags = flags;
         }
     }
 }

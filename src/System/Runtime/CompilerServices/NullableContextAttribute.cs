@@ -16,9 +16,9 @@ namespace System.Runtime.CompilerServices
         /// Sets the default nullability for members inside the annotated scope, so those members
         /// need no attribute of their own.
         /// </summary>
-        public NullableContextAttribute(byte x)
+        public NullableContextAttribute(byte flag)
         {
-            Flag = x;
+            Flag = flag;
         }
     }
 }
