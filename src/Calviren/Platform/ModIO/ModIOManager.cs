@@ -150,7 +150,7 @@ namespace Calviren.Platform.ModIO
 				.TryParse(language.ToString(), out var parsed, StringComparison.InvariantCulture) ? parsed : TranslatedLanguages.English;
 
 			ModIOBrowser.TranslationManager.Instance.ChangeLanguage(modIOLanguage);
-			global::ModIO.Implementation.Settings.server.languageCode = LanguageCodeFromSystemLanguage(language);
+			global::ModIO.Implementation.Settings.server.languageCode = LanguageCodeFromPlatformLanguage(language);
 		}
 		
 		private void OpenVirtualKeyboard(string title, string text, string placeholder, ModIOBrowser.Browser.VirtualKeyboardType virtualKeyboardType,
@@ -364,7 +364,7 @@ namespace Calviren.Platform.ModIO
 			// the None set above.
 			buildSettings.userPortal = UserPortal.Steam;
 			
-			var languageCode = LanguageCodeFromSystemLanguage(_localizationManager.CurrentLanguage);
+			var languageCode = LanguageCodeFromPlatformLanguage(_localizationManager.CurrentLanguage);
 
 			var serverSettings = new ServerSettings
 			{
@@ -698,7 +698,7 @@ namespace Calviren.Platform.ModIO
 		/// <summary>
 		/// Platform languages without an entry here, including English, map to "en".
 		/// </summary>
-		private string LanguageCodeFromSystemLanguage(PlatformLanguage language) => language switch
+		private string LanguageCodeFromPlatformLanguage(PlatformLanguage language) => language switch
 		{
 			PlatformLanguage.Bulgarian => "bg",
 			PlatformLanguage.French => "fr",
